@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using RENLELIO.Gift;
 using Xunit;
 
@@ -50,5 +51,45 @@ public class CursePluginTests
         Assert.Equal((0.30f, 0.20f), (Get("p_fury").EnemyDamage, Get("p_fury").EnemySight));
         Assert.Equal((3, 40), (Get("p_broke").MaxStack, Get("p_broke").CreditLoss));
         Assert.True(Get("p_dark").LightsOut && Get("p_nomap").MapOff && !Get("p_rot").Stack);
+    }
+
+    [Fact]
+    public void EachFamilyAddsFiveTiersInOrderWithTheValueInTheDescriptionAndTheStatWritten()
+    {
+        Load();
+        var families = Plugin.All.Where(c => c.Id.StartsWith("cf_")).GroupBy(c => c.Id[..^1]).ToList();
+        Assert.Equal(15, families.Count);
+        Assert.All(families, f => Assert.Equal("12345", string.Concat(f.Select(c => c.Id[^1]))));
+        var stamina = Get("cf_stm3");
+        Assert.Equal(("스태미나 회복 -12%", -0.12f), (stamina.Desc, stamina.StaminaRegen));
+        Assert.Equal((1, 1), (Get("cf_icp1").InsidePower, Get("cf_icp2").InsidePower));
+        Assert.Equal(-130, Get("cf_fin5").Credits);
+    }
+
+    [Fact]
+    public void EachWeatherGetsAStackingForecastAndThePlagueWeathersTheirOwnChance()
+    {
+        Load();
+        foreach (var (weather, korean) in new[] { ("Rainy", "비"), ("Foggy", "안개"), ("DustClouds", "먼지구름"), ("Stormy", "폭풍"), ("Flooded", "홍수") })
+        {
+            var card = Get("w_" + weather);
+            Assert.Equal((weather, 0.20f, true, 3, korean + " 예보"), (card.Weather, card.WeatherChance, card.Stack, card.MaxStack, card.Name));
+        }
+        var eclipsed = Get("w_Eclipsed");
+        Assert.Equal(("Eclipsed", 0.35f, true, 2), (eclipsed.Weather, eclipsed.WeatherChance, eclipsed.Stack, eclipsed.MaxStack));
+        var storm = Get("w_storm_p");
+        Assert.Equal(("Stormy", 0.60f, false), (storm.Weather, storm.WeatherChance, storm.Stack));
+    }
+
+    [Fact]
+    public void MimicIsAvailableOnlyWhileAnAssemblyNamedExactlyMirageIsLoaded()
+    {
+        Load();
+        var available = Get("c_mimic").Available;
+        Assert.False(available());
+        AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("MirageCompat"), AssemblyBuilderAccess.Run);
+        Assert.False(available());
+        AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("Mirage"), AssemblyBuilderAccess.Run);
+        Assert.True(available());
     }
 }
