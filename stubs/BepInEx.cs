@@ -26,7 +26,7 @@ public abstract class BaseUnityPlugin
 {
     protected ManualLogSource Logger { get; }
 
-    protected BaseUnityPlugin() => Logger = new ManualLogSource(GetType().GetCustomAttribute<BepInPlugin>()?.Name ?? GetType().Name);
+    protected BaseUnityPlugin() => Logger = new ManualLogSource(GetType().GetCustomAttribute<BepInPlugin>().Name);
 }
 
 /// <summary>Writes each message to standard output with its level and source, as BepInEx's console does.</summary>
