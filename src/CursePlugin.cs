@@ -6,6 +6,7 @@
  * loaded before Awake runs. It ends by logging how many cards the list holds.
  */
 using System;
+using System.Linq;
 using BepInEx;
 using RENLELIO.Gift;
 
@@ -78,8 +79,7 @@ public class CursePlugin : BaseUnityPlugin
         // returns true only when a loaded assembly has exactly the given name.
         Plugin.All.Add(new Card { Id = "c_mimic", Curse = true, Category = "몬스터", Name = "장산범",
             Desc = "가면 쓴 적이 동료의 목소리와 말투를 흉내 냄", Mimic = true,
-            Available = () => System.Linq.Enumerable.Any(System.AppDomain.CurrentDomain.GetAssemblies(),
-                a => a.GetName().Name == "Mirage") });
+            Available = () => AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "Mirage") });
 
         // 날씨 강제 (확률 +20%, 다회 — 피하기 어려운 저주)
         foreach (var (w, k) in new[] { ("Rainy","비"), ("Foggy","안개"), ("DustClouds","먼지구름"), ("Stormy","폭풍"), ("Flooded","홍수") })
